@@ -1,0 +1,10 @@
+public interface MessagingPlugin {
+
+	bool HasPendingMessages();
+
+	bool NextMessage();
+
+	string GetPendingMethod();
+
+	string GetPendingMessage();
+}
