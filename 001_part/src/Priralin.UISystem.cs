@@ -99,7 +99,7 @@ namespace Priralin
 			T created = new T();
 			created.name = id;
 			created.info = views[id].info;
-			created.children = views[id].Copy().children;
+			created.children = views[id].children.ConvertAll(child => child.Copy());
 			return created;
 		}
 	}
