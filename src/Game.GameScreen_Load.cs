@@ -72,7 +72,7 @@ public class GameScreen_Load : GameScreen
         base.OnActivate();
 
         //Enqueue the serverRequest into the serverConnection
-        serverRequest.SetResponseCallback((System.Action<DEObjectData>)ResponseCallback);
+        serverRequest.SetResponseCallback(ResponseCallback);
         Game.serverConnection.Enqueue(serverRequest);
     }
 
